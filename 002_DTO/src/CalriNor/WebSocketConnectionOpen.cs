@@ -1,0 +1,13 @@
+namespace Obvodex.OmniScript
+
+{
+
+    #region PUBLIC CLASSES
+
+    public class WebSocketConnectionOpen
+    {
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Obvodex.OmniScript
+{
+public class RemoteObvodexException : Exception {
+
+}
+}
