@@ -765,6 +765,13 @@ namespace Obvodex.OmniScript.DTO
     }
 
     [DataContract]
+    public class ObvodexDevice
+    {
+        [DataMember]
+        private String _class = "ObvodexDevice";
+    }
+
+    [DataContract]
     public class OperatingMode
     {
         [DataMember]
@@ -1174,5 +1181,26 @@ namespace Obvodex.OmniScript.DTO
         }
         [DataMember]
         private String _class = "RegionContainerFlags";
+    }
+
+    [DataContract]
+    public class RegionFlags
+    {
+        [DataMember]
+        private String _class = "RegionFlags";
+    }
+
+    [DataContract]
+    public class RegionLine
+    {
+        [DataMember]
+        private String _class = "RegionLine";
+    }
+
+    [DataContract]
+    public class SupportedOperatingModes
+    {
+        [DataMember]
+        private String _class = "SupportedOperatingModes";
     }
 }
