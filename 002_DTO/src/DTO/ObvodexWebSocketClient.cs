@@ -653,12 +653,19 @@ public class ObvodexWebSocketClient
 
 		if (_payload.Length < 126)
 		{
-			toSend = new byte[_payload.Length + 2];
-			toSend[1] = (byte)(0x7F & (byte)_payload.Length);
+			toSend = new byte[_payload.Length + 6];
+			toSend[1] = (byte)(0x80 | (byte)_payload.Length);
 		}
 
 		toSend[0] = 0x8A;
-		Array.Copy(_payload, 0, toSend, 2, _payload.Length);
+		// Client frames are masked
+		byte[] mask = null;
+		CreateMask(ref mask);
+		Array.Copy(mask, 0, toSend, 2, 4);
+		for (int i = 0; i < _payload.Length; ++i)
+		{
+			toSend[i + 6] = m_masker.ApplyMask(_payload[i], mask[i % 4]);
+		}
 
 		m_client.Send(ref toSend);
 	}
