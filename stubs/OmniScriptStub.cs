@@ -47,6 +47,7 @@ namespace Obvodex.OmniScript.Stub
 
         private static void AnswerEnumerate(int socketPort)
         {
+            // written by hand: Json.NET writes Instance's Decimal socketPort as 45809.0, which no uri takes
             JObject instance = new JObject(new JProperty("_class", "Instance"), new JProperty("hostName", pads.HostName),
                 new JProperty("socketPort", socketPort), new JProperty("devices", new JArray(pads.Devices.ConvertAll(p => p.Uuid))));
             byte[] answer = Encoding.UTF8.GetBytes(instance.ToString(Formatting.None));
