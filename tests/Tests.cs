@@ -69,7 +69,8 @@ namespace Obvodex.OmniScript.Tests
         // drawn on: neither blank (transparent) nor cleared (white)
         public bool Inked(int x, int y)
         {
-            return Pixel(x, y).A > 100 && Pixel(x, y).R < 100;
+            Color pixel = Pixel(x, y);
+            return pixel.A > 100 && pixel.R < 100;
         }
 
         public void Dispose()
