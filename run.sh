@@ -9,7 +9,7 @@ if [ "$1" != --inside ]; then
     if [ "$1" = test ]; then
         dotnet build -nologo -v q tests
     else
-        dotnet build -nologo -v q 001_ExampleApp && dotnet build -nologo -v q stubs
+        dotnet build -nologo -v q src/ExampleApp && dotnet build -nologo -v q stubs
     fi
     [ -n "$DISPLAY" ] || exec xvfb-run -a -s "-screen 0 1024x768x24" unshare -rn "$0" --inside "$@"
     exec unshare -rn "$0" --inside "$@"
@@ -23,4 +23,4 @@ if [ "$1" = test ]; then
 fi
 mono stubs/bin/Debug/net48/OmniScriptStub.exe localhost 45809 "pad-1,1b5e,0001,Obvodex,Signature Pad,stubs/strokes.txt" &
 trap 'kill %1' EXIT
-mono 001_ExampleApp/bin/Debug/net48/ExampleApp.exe
+mono src/ExampleApp/bin/Debug/net48/ExampleApp.exe
