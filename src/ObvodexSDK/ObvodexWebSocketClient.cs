@@ -131,9 +131,9 @@ public class ObvodexWebSocketClient
 		HandshakeHeader += "Connection: Upgrade\r\n";
 
 		byte[] handshakeHash = new byte[16];
-		using (RandomNumberGenerator hashOrganizer = RandomNumberGenerator.Create())
+		using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
 		{
-			hashOrganizer.GetBytes(handshakeHash);
+			rng.GetBytes(handshakeHash);
 		}
 		m_handshakeKey = Convert.ToBase64String(handshakeHash);
 
