@@ -241,7 +241,7 @@ public class ObvodexWebSocketClient
 				frameBytes = new byte[bytesThisFrame + 6];
 
 				// Length
-				frameBytes[1] = (byte)((byte)0x80 | (byte)bytesThisFrame);
+				frameBytes[1] = (byte)(0x80 | (byte)bytesThisFrame);
 			}
 			else if (bytesThisFrame <= UInt16.MaxValue)
 			{
@@ -392,7 +392,7 @@ public class ObvodexWebSocketClient
 				{
 					bool isMasked = ((networkBytes[1] & 0x80) == 0x80);
 					bool isFinFrame = ((networkBytes[0] & 0x80) == 0x80);
-					int opCode = (int)(networkBytes[0] & 0x0F);
+					int opCode = networkBytes[0] & 0x0F;
 					int maskOffset = 0;
 					int payloadLength = 0;
 					if (isMasked)
