@@ -45,7 +45,7 @@ namespace Obvodex.OmniScript
 						instances.Add(i);
 					}
 				} catch (SocketException e) {
-					if (e.ErrorCode != 10060) {
+					if (e.SocketErrorCode != SocketError.TimedOut) {
 						throw e;
 					}
 				}
